@@ -16,7 +16,7 @@ public class ProjectileGranade : MonoBehaviour {
 		mrigidbody = GetComponent<Rigidbody>();
 		// AddVelocity is called right after Instantiate, before Start, so bonus is already set.
 		// Full forward input gives a bonus of 1.8 and full back gives 0.2, plus 5 upward.
-		mrigidbody.velocity += new Vector3(transform.forward.x * 3F * bonus, 5F, transform.forward.z);
+		mrigidbody.velocity += new Vector3(transform.forward.x * 3F * bonus, 5F, transform.forward.z * 3F * bonus);
 	}
 
 	public void AddVelocity(float val)
