@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -8,26 +7,38 @@ public class GranadeTests
 	public void ForwardInputThrowsFurtherThanBackInput()
 	{
 		Game.Load();
-		Game.manager.CancelInvoke();
-		Game.Player("1").GetComponentInChildren<ShootScript>().bullets = new LinkedList<string>(new[] { "granade", "granade" });
-
+		Game.Ammo("1", "granade", "granade");
 		Program.Play("20");
+
 		Program.Play("1 Fire1 Vertical1=1");
-		float far = Blast().transform.position.z;
+		float far = Game.Blast().transform.position.z;
 		Program.Play("60");
 		Program.Play("1 Fire1 Vertical1=-1");
-		float near = Blast().transform.position.z;
+		float near = Game.Blast().transform.position.z;
 
 		Assert.True(far > near + 3F, far + " " + near);
 	}
 
-	// Steps frames until a thrown grenade has exploded, and returns its blast.
-	static GameObject Blast()
+	[Fact]
+	public void AGranadeDamagesByDistancePushesPlayersAndItsBlastGoes()
 	{
-		for(int frame = 0; frame < 200 && Game.Named("Blast(Clone)").Length == 0; frame++)
-		{
-			Program.Play("1");
-		}
-		return Game.Named("Blast(Clone)")[0];
+		Game.Load();
+		Game.Ammo("1", "granade");
+		Program.Play("20");
+		GameObject near = Game.Enemy(0.9F, 0.7F);
+		GameObject far = Game.Enemy(-1.8F, 0.7F);
+		near.GetComponent<EnemyScript>().m_Speed = far.GetComponent<EnemyScript>().m_Speed = 0F;
+
+		Program.Play("1 Fire1 Vertical1=-1");
+		GameObject blast = Game.Blast();
+
+		int nearHealth = near.GetComponent<EnemyHealth>().currentHealth;
+		int farHealth = far.GetComponent<EnemyHealth>().currentHealth;
+		Assert.True(nearHealth < farHealth && farHealth < 100, nearHealth + " " + farHealth);
+		Assert.True(Game.Player("1").GetComponent<Rigidbody>().velocity.z < 0F);
+		Program.Play("40");
+		Assert.True(blast);
+		Program.Play("15");
+		Assert.False(blast);
 	}
 }
