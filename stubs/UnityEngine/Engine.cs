@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal static List<GameObject> roots = new List<GameObject>();
 		internal static List<Invocation> invokes = new List<Invocation>();
 		static List<(Object obj, double due)> destroys = new List<(Object obj, double due)>();
-		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static Action builder;
 		static int frame;
 		internal static bool loadPending;
@@ -113,11 +112,7 @@ namespace UnityEngine
 		// Sends a message by name to a script, private methods included; a script without it ignores it.
 		internal static void Call(MonoBehaviour script, string name, params object[] args)
 		{
-			Type type = script.GetType();
-			if(!methods.TryGetValue((type, name), out MethodInfo method))
-			{
-				method = methods[(type, name)] = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			}
+			MethodInfo method = script.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			method?.Invoke(script, method.GetParameters().Length == 0 ? null : args);
 		}
 

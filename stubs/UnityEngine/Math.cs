@@ -6,9 +6,7 @@ namespace UnityEngine
 {
 	public struct Vector3
 	{
-		public float x;
-		public float y;
-		public float z;
+		public float x, y, z;
 
 		public Vector3(float x, float y, float z)
 		{
@@ -38,10 +36,7 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		public float x, y, z, w;
 
 		public Quaternion(float x, float y, float z, float w)
 		{
@@ -117,9 +112,6 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
-		public float a;
+		public float r, g, b, a;
 	}
 }
