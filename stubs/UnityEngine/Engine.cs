@@ -89,13 +89,14 @@ namespace UnityEngine
 
 		static Invocation Due() => invokes.Where(i => i.due <= Now + 1E-6).OrderBy(i => i.due).FirstOrDefault();
 
-		internal static List<MonoBehaviour> Scripts(GameObject root) => Tree(root).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+		// The components of type T on the active objects among these.
+		internal static List<T> Components<T>(IEnumerable<GameObject> objects) => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
-		internal static void Awake(GameObject root) => Scripts(root).ForEach(s => Call(s, "Awake"));
+		internal static void Awake(GameObject root) => Components<MonoBehaviour>(Tree(root)).ForEach(s => Call(s, "Awake"));
 
 		static void Run(string method)
 		{
-			foreach(MonoBehaviour script in roots.ToList().SelectMany(Scripts).ToList())
+			foreach(MonoBehaviour script in Components<MonoBehaviour>(Objects))
 			{
 				if(script.enabled && script.gameObject.activeInHierarchy)
 				{

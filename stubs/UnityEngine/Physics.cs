@@ -91,7 +91,7 @@ namespace UnityEngine
 		// Each touching pair, and whether it is a trigger touch.
 		internal static Dictionary<(Collider, Collider), bool> touches = new Dictionary<(Collider, Collider), bool>();
 
-		static List<T> All<T>() => Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+		static List<T> All<T>() => Engine.Components<T>(Engine.Objects);
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) => All<Collider>().Where(c => Vector3.Distance(c.transform.position, position) <= radius + c.worldRadius).ToArray();
 
@@ -140,10 +140,7 @@ namespace UnityEngine
 		{
 			foreach((Collider self, Collider other) in new[] { pair, (pair.Item2, pair.Item1) })
 			{
-				foreach(MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-				{
-					Engine.Call(script, message, message == "OnTriggerEnter" ? other : new Collision { gameObject = other.gameObject });
-				}
+				self.gameObject.SendMessage(message, message == "OnTriggerEnter" ? other : new Collision { gameObject = other.gameObject });
 			}
 		}
 	}
