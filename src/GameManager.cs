@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour {
 		
 		players = new GameObject[2]{p1, p2};
 
-		InitScore();
+		UpdateScoreText();
 
 		firstStart = false;
 
@@ -109,7 +109,7 @@ public class GameManager : MonoBehaviour {
 		InvokeRepeating("SpawnWeapon", spawnWeaponTime, spawnWeaponTime);
 	}
 
-	void InitScore()
+	void UpdateScoreText()
 	{
 
 		scoreText.text = score + "";
@@ -123,7 +123,7 @@ public class GameManager : MonoBehaviour {
 
 		score ++;
 
-		InitScore();
+		UpdateScoreText();
 	}
 	
 	private void SpawnEnemy()
@@ -152,9 +152,8 @@ public class GameManager : MonoBehaviour {
 	{
 		Vector3 pos = new Vector3(Random.Range(-8.5F, 8.5F), 0.15F, Random.Range(-8.5F, 8.5F));
 		GameObject obj;
-		float v = Random.Range(0F, 1F);
 		// Roughly even chance of a bullet or a grenade pickup.
-		if(v > 0.5F)
+		if(Random.Range(0F, 1F) > 0.5F)
 		{
 			obj = (GameObject) Instantiate(bullet);
 		}
@@ -173,17 +172,17 @@ public class GameManager : MonoBehaviour {
 
 	private bool AllPlayersDead()
 	{
-		// allDead is set as soon as a player with Movement enabled is found. The negated result is
+		// anyAlive is set as soon as a player with Movement enabled is found. The negated result is
 		// therefore true only when every player is down.
-		bool allDead = false;
+		bool anyAlive = false;
 		for(int i = 0; i < players.Length; i ++)
 		{
 			if(players[i].GetComponent<Movement>().enabled)
 			{
-				allDead = true;
+				anyAlive = true;
 				break;
 			}
 		}
-		return ! allDead;
+		return ! anyAlive;
 	}
 }
