@@ -75,8 +75,8 @@ public class ShootScript : MonoBehaviour {
 		}
 
 
-		System.Array.Sort(bulletsImages, delegate(Image user1, Image user2) {
-			return user1.name.CompareTo(user2.name);
+		System.Array.Sort(bulletsImages, delegate(Image image1, Image image2) {
+			return image1.name.CompareTo(image2.name);
 		});
 
 		// Player 2 shows its own icons by overwriting the player-1 sprite fields.
