@@ -16,7 +16,7 @@ public class Movement : MonoBehaviour {
 
 	private Rigidbody m_Rigidbody;
 
-	private Vector3 mul = new Vector3(0F, 0F, 0F);
+	private Vector3 direction = new Vector3(0F, 0F, 0F);
 
 	private PlayerScript mainscript;
 
@@ -47,17 +47,17 @@ public class Movement : MonoBehaviour {
 	private void Move()
 	{
 
-		// Strips any x or z tilt from physics so the orb stays upright. mul.y stays 0, so movement
+		// Strips any x or z tilt from physics so the orb stays upright. direction.y stays 0, so movement
 		// is always horizontal.
 		if(transform.rotation.eulerAngles.x > 0 || transform.rotation.eulerAngles.z > 0)
 		{
 			transform.rotation = Quaternion.Euler(new Vector3(0F, transform.rotation.eulerAngles.y, 0F));
 		}
 
-		mul.x = transform.forward.x;
-		mul.z = transform.forward.z;
+		direction.x = transform.forward.x;
+		direction.z = transform.forward.z;
 
-		Vector3 movement = mul * m_MovementInputValue * m_Speed * Time.deltaTime;
+		Vector3 movement = direction * m_MovementInputValue * m_Speed * Time.deltaTime;
 
 		m_Rigidbody.MovePosition(m_Rigidbody.position + movement);
 	}
