@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class BulletScript : MonoBehaviour {
-	private bool isDis = false;
+	private bool isDisappearing = false;
 
 	public string type;
 
-	private float disSpeed = 5F;
+	private float disappearSpeed = 5F;
 
 	// Use this for initialization
 	void Start () {
@@ -14,11 +14,11 @@ public class BulletScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(isDis)
+		if(isDisappearing)
 		{
-			// Each frame the pickup loses disSpeed times deltaTime of its current size. It is
+			// Each frame the pickup loses disappearSpeed times deltaTime of its current size. It is
 			// destroyed once its scale magnitude falls below 0.1.
-			transform.localScale *= 1 - disSpeed * Time.deltaTime;
+			transform.localScale *= 1 - disappearSpeed * Time.deltaTime;
 			if(transform.localScale.magnitude < 0.1)
 			{
 				Destroy(gameObject);
@@ -40,6 +40,6 @@ public class BulletScript : MonoBehaviour {
 
 	private void Dissappear()
 	{
-		isDis = true;
+		isDisappearing = true;
 	}
 }
