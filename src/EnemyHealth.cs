@@ -54,7 +54,7 @@ public class EnemyHealth : MonoBehaviour {
 		m_mainScript.showIsHit(hitPoint);
 		// Health before this hit's damage, divided by 100. At 60 health the enemy shrinks to 0.6
 		// of its current size.
-		m_mainScript.updateToHealth((float)currentHealth / 100F);
+		m_mainScript.updateToHealth(currentHealth / 100F);
 		currentHealth -= amount;
 
 		if(currentHealth <= 0)

@@ -29,10 +29,8 @@ public class EnemyScript : MonoBehaviour {
 
 		m_rigidBody.AddForce(toV.normalized * m_Speed);
 
-		Vector3 v = m_rigidBody.velocity;
-
 		// The chase force keeps accumulating, so velocity is capped each frame at MaxSpeed.
-		if(v.magnitude > MaxSpeed)
+		if(m_rigidBody.velocity.magnitude > MaxSpeed)
 		{
 			m_rigidBody.velocity = m_rigidBody.velocity.normalized * MaxSpeed;
 		}

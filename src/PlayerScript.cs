@@ -88,7 +88,7 @@ public class PlayerScript : MonoBehaviour {
 	{
 		// The scale never drops below 0.4. At 70 health the orb is 0.7 of its start size; at 20 or
 		// less it is 0.4.
-		float h = Mathf.Clamp((float)currentHealth / (float)startingHealth, 0.4F, 1F);
+		float h = Mathf.Clamp((float)currentHealth / startingHealth, 0.4F, 1F);
 		
 		transform.localScale = startScale * h;
 		
