@@ -30,7 +30,7 @@ public class BulletScript : MonoBehaviour {
 	{
 		PlayerScript player = col.GetComponent<PlayerScript>();
 
-		if(player)
+		if(player && !isDisappearing)
 		{
 			player.addBonus(type);
 			Dissappear();

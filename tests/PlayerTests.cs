@@ -43,6 +43,11 @@ public class PlayerTests
 		Image[] slots = GameObject.FindGameObjectsWithTag("PlayerAmmo1").Select(o => o.GetComponent<Image>()).OrderBy(i => i.name).ToArray();
 		Assert.Equal(new[] { "Bullet1", "Granade1" }, slots.Take(2).Select(i => i.sprite.name));
 		Assert.DoesNotContain(slots.Skip(2), i => i.enabled);
+
+		Game.Ammo("2");
+		Game.Player("2").transform.position = pickup.transform.position;
+		Program.Play("1");
+		Assert.Empty(Game.Player("2").GetComponentInChildren<ShootScript>().bullets);
 		Program.Play("30");
 		Assert.False(pickup);
 	}
